@@ -1,0 +1,60 @@
+using System;
+
+namespace PortablePersonality.Client.TrayClient
+{
+    /// <summary>
+    /// Link pairing a URI with a display name.
+    /// </summary>
+    public class Url
+    {
+        private Uri m_uri;
+        private string m_linkName;
+
+        private Url()
+        {
+        }
+
+        public Url(Uri uri, string linkName)
+        {
+            m_uri = uri;
+            m_linkName = linkName;
+        }
+
+        public override int GetHashCode()
+        {
+            return base.GetHashCode();
+        }
+
+        public override bool Equals(object obj)
+        {
+            // Requires the exact runtime type, so a subclass instance never equals a Url.
+            if (obj != null && obj.GetType() == GetType())
+            {
+                Url obj2 = (Url)obj;
+
+                // Two links are equal only when both the name and the URI string match.
+                return (LinkName == obj2.LinkName &&
+                        Uri.ToString() == obj2.Uri.ToString());
+            }
+
+            return false;
+        }
+
+        public override string ToString()
+        {
+            // Returns the URI only; the link name is left out.
+            return m_uri.ToString();
+        }
+
+        public Uri Uri
+        {
+            get { return m_uri; }
+        }
+
+        public string LinkName
+        {
+            get { return m_linkName; }
+            set { m_linkName = value; }
+        }
+    }
+}
