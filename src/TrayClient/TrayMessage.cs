@@ -210,7 +210,7 @@ namespace PortablePersonality.Client.TrayClient
             // TrayMessageForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackgroundImage = global::PortablePersonality.Client.Properties.Resources.tray_bg;
             this.ClientSize = new System.Drawing.Size(250, 143);
             this.ControlBox = false;
