@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -99,6 +100,29 @@ namespace PortablePersonality.Client.Tests
             Raise(closeBtn, "OnClick", EventArgs.Empty);
             Assert.False(popUp.Visible);
             Pump(1000, () => false);
+        }
+
+        [Fact]
+        public void AMessageAfterAnEarlyCloseIsShownOnceTheFirstOnesTimeEnds()
+        {
+            bool shown = false;
+            // The pop-up's own thread, so that a deadlock fails the join instead of the run.
+            Thread ui = new Thread(() =>
+            {
+                TrayMessage tray = new TrayMessage();
+                TrayMessageForm popUp = Field<TrayMessageForm>(tray, "m_form");
+                tray.DisplayTrayMsg("first", 300);
+                Pump(100, () => false);
+                Raise(Field<PictureBox>(popUp, "closeBtn"), "OnClick", EventArgs.Empty);
+
+                tray.DisplayTrayMsg("second", 300);
+                shown = popUp.Visible && popUp.Message == "second";
+                Pump(5000, () => !popUp.Visible);
+            });
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(ui.Join(10000));
+            Assert.True(shown);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using Xunit;
 
@@ -37,12 +38,12 @@ namespace PortablePersonality.Client.Tests
             MobileServiceHost phone = new MobileServiceHost("phone");
             MobileServiceHost tablet = new MobileServiceHost("tablet");
 
-            Assert.Equal(1, host.AddUser(alice, new[] { phone }));
+            Assert.Equal(1, host.AddUser(alice, new[] { phone, tablet }));
             Assert.Throws<ArgumentException>(() => host.AddMobileDevice(tablet, new[] { bob, alice }));
 
             Assert.Equal(2, host.User2MobileDeviceMap.Count);
-            Assert.Same(phone, host.User2MobileDeviceMap[alice]);
-            Assert.Same(tablet, host.User2MobileDeviceMap[bob]);
+            Assert.Equal(new[] { phone, tablet }, host.User2MobileDeviceMap[alice]);
+            Assert.Equal(new[] { tablet }, host.User2MobileDeviceMap[bob]);
         }
     }
 
@@ -107,6 +108,7 @@ namespace PortablePersonality.Client.Tests
             Assert.NotEqual(new Url(new Uri("http://example.org/home"), "Start"), home);
             Assert.NotEqual(new Url(new Uri("http://example.org/start"), "Home"), home);
             Assert.Equal("http://example.org/home", home.ToString());
+            Assert.Contains(home, new HashSet<Url> { new Url(new Uri("http://example.org/home"), "Home") });
         }
     }
 }

@@ -13,7 +13,7 @@ namespace PortablePersonality.Client.TrayClient
         private IPAddress                                  m_ipAddress          = IPAddress.None;
         private bool                                       m_bShowNotifications = true;
 
-        private Dictionary<P2UserAccount, MobileServiceHost> m_mapUserToMobileDevice;
+        private Dictionary<P2UserAccount, List<MobileServiceHost>> m_mapUserToMobileDevice;
 
         #endregion
 
@@ -29,7 +29,7 @@ namespace PortablePersonality.Client.TrayClient
             Port = port;
             IP = ip;
 
-            m_mapUserToMobileDevice = new Dictionary<P2UserAccount, MobileServiceHost>();
+            m_mapUserToMobileDevice = new Dictionary<P2UserAccount, List<MobileServiceHost>>();
         }
         #endregion
 
@@ -38,11 +38,9 @@ namespace PortablePersonality.Client.TrayClient
         public int AddUser(P2UserAccount user, 
                            MobileServiceHost[] devices)
         {
-            // Each user key holds one device. A second device for the same user, or a user already
-            // mapped, makes Add throw ArgumentException. Entries added earlier in the same call
-            // stay. Returns the total map size.
-            foreach (MobileServiceHost device in devices)
-                m_mapUserToMobileDevice.Add(user, device);
+            // Each user key holds the list of its devices. A user already mapped makes Add throw
+            // ArgumentException. Returns the total map size.
+            m_mapUserToMobileDevice.Add(user, new List<MobileServiceHost>(devices));
 
             return m_mapUserToMobileDevice.Count;
         }
@@ -53,7 +51,7 @@ namespace PortablePersonality.Client.TrayClient
             // A user already mapped to any device throws ArgumentException here, and earlier users
             // in the array stay added.
             foreach (P2UserAccount user in users)
-                m_mapUserToMobileDevice.Add(user, device);
+                m_mapUserToMobileDevice.Add(user, new List<MobileServiceHost> { device });
 
             return m_mapUserToMobileDevice.Count;
         }
@@ -93,7 +91,7 @@ namespace PortablePersonality.Client.TrayClient
         /// <summary>
         /// Returns the live dictionary, so callers' changes affect this host.
         /// </summary>
-        public IDictionary<P2UserAccount, MobileServiceHost> User2MobileDeviceMap 
+        public IDictionary<P2UserAccount, List<MobileServiceHost>> User2MobileDeviceMap 
         { 
             get { return m_mapUserToMobileDevice; } 
         }

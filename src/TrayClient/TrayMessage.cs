@@ -114,23 +114,29 @@ namespace PortablePersonality.Client.TrayClient
 
         private void closeBtn_MouseEnter(object sender, EventArgs e)
         {
-            // Keys must match names set in InitializeComponent; an unknown key gives null, and
-            // Clone then throws.
-            closeBtn.Image = (Image) trayImageList.Images["tray_x_hover"].Clone();
+            // Keys must match names set in InitializeComponent; an unknown key gives null. The list
+            // hands out a new copy each time, so the image it replaces is disposed.
+            Image oldImage = closeBtn.Image;
+            closeBtn.Image = trayImageList.Images["tray_x_hover"];
+            oldImage.Dispose();
             closeBtn.Refresh();
             Cursor = Cursors.Hand;
         }
 
         private void closeBtn_MouseLeave(object sender, EventArgs e)
         {
-            closeBtn.Image = (Image) trayImageList.Images["tray_x"].Clone();
+            Image oldImage = closeBtn.Image;
+            closeBtn.Image = trayImageList.Images["tray_x"];
+            oldImage.Dispose();
             closeBtn.Refresh();
             Cursor = Cursors.Default;
         }
 
         private void closeBtn_MouseDown(object sender, MouseEventArgs e)
         {
-            closeBtn.Image = (Image) trayImageList.Images["tray_x_down"].Clone();
+            Image oldImage = closeBtn.Image;
+            closeBtn.Image = trayImageList.Images["tray_x_down"];
+            oldImage.Dispose();
             closeBtn.Refresh();
         }
 
@@ -265,8 +271,10 @@ namespace PortablePersonality.Client.TrayClient
 			// pop-up has finished.
 			System.Threading.Thread.Sleep(TimeToShow);
 			// HideMsg blocks on Invoke until the UI thread runs it, and the mutex is held
-			// meanwhile.
-			m_form.HideMsg();
+			// meanwhile. A pop-up the user already closed needs no hide, and the UI thread may be
+			// waiting on the mutex to show the next message.
+			if(m_form.Visible)
+				m_form.HideMsg();
 			m_mutex.ReleaseMutex();
 		}
 
@@ -294,10 +302,11 @@ namespace PortablePersonality.Client.TrayClient
 			m_form.ShowMsg();
 			m_mutex.ReleaseMutex();
 
-			// A new foreground thread is made per message, so the process stays alive until its
-			// delay ends.
+			// A new background thread is made per message. Its hide needs the UI thread, so it must
+			// not keep the process alive once the main window has closed.
 			Thread t = new Thread(new ThreadStart(WaitThread));
 			t.Name = "Wait Thread";
+			t.IsBackground = true;
 			t.Start();
 		}
 

@@ -22,7 +22,8 @@ namespace PortablePersonality.Client.TrayClient
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Built from the URI string that Equals compares, so equal links hash alike.
+            return Uri.ToString().GetHashCode();
         }
 
         public override bool Equals(object obj)
