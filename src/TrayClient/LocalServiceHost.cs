@@ -75,10 +75,9 @@ namespace PortablePersonality.Client.TrayClient
             get { return m_iPort; }
             set 
             {
-                int port = value;
                 // Only ports 1024 to 49151 inclusive are kept; 80 or 50000 leaves the old value.
-                if (port >= 1024 && port <= 49151)
-                    m_iPort = port; 
+                if (value >= 1024 && value <= 49151)
+                    m_iPort = value; 
             }
         }
 
