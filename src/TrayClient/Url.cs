@@ -31,11 +31,11 @@ namespace PortablePersonality.Client.TrayClient
             // Requires the exact runtime type, so a subclass instance never equals a Url.
             if (obj != null && obj.GetType() == GetType())
             {
-                Url obj2 = (Url)obj;
+                Url other = (Url)obj;
 
                 // Two links are equal only when both the name and the URI string match.
-                return (LinkName == obj2.LinkName &&
-                        Uri.ToString() == obj2.Uri.ToString());
+                return (LinkName == other.LinkName &&
+                        Uri.ToString() == other.Uri.ToString());
             }
 
             return false;
